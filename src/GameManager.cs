@@ -87,15 +87,15 @@ public class GameManager : TMonoSingleton<GameManager>
         // way.
         if (Social.localUser.authenticated)
         {
-            Social.ReportScore(result.score, "YOUR_LEADERBOARD_ID_SCORE", (bool s) =>
+            Social.ReportScore(result.score, GPGSIds.leaderboard_best_score, (bool s) =>
             {
             });
 
-            Social.ReportScore(result.floor, "YOUR_LEADERBOARD_ID_FLOOR", (bool s) =>
+            Social.ReportScore(result.floor, GPGSIds.leaderboard_highest_floor, (bool s) =>
             {
             });
 
-            Social.ReportScore(result.coin, "YOUR_LEADERBOARD_ID_COIN", (bool s) =>
+            Social.ReportScore(result.coin, GPGSIds.leaderboard_choco, (bool s) =>
             {
             });
 
@@ -103,7 +103,7 @@ public class GameManager : TMonoSingleton<GameManager>
             // 120 unlocks 10, 20, 30, 50, 80 and 100 together.
             if (10 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_10", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_10, 100.0f, (bool suc) =>
                 {
 
                 });
@@ -111,7 +111,7 @@ public class GameManager : TMonoSingleton<GameManager>
 
             if (20 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_20", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_20, 100.0f, (bool suc) =>
                 {
 
                 });
@@ -119,7 +119,7 @@ public class GameManager : TMonoSingleton<GameManager>
 
             if (30 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_30", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_30, 100.0f, (bool suc) =>
                 {
 
                 });
@@ -127,7 +127,7 @@ public class GameManager : TMonoSingleton<GameManager>
 
             if (50 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_50", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_50, 100.0f, (bool suc) =>
                 {
 
                 });
@@ -135,7 +135,7 @@ public class GameManager : TMonoSingleton<GameManager>
 
             if (80 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_80", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_80, 100.0f, (bool suc) =>
                 {
 
                 });
@@ -143,7 +143,7 @@ public class GameManager : TMonoSingleton<GameManager>
 
             if (100 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_100", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_100, 100.0f, (bool suc) =>
                 {
 
                 });
@@ -151,7 +151,7 @@ public class GameManager : TMonoSingleton<GameManager>
 
             if (150 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_150", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_150, 100.0f, (bool suc) =>
                 {
 
                 });
@@ -159,7 +159,7 @@ public class GameManager : TMonoSingleton<GameManager>
 
             if (200 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_200", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_200, 100.0f, (bool suc) =>
                 {
 
                 });
@@ -167,7 +167,7 @@ public class GameManager : TMonoSingleton<GameManager>
 
             if (500 <= result.score)
             {
-                Social.ReportProgress("YOUR_ACHIEVEMENT_ID_SCORE_500", 100.0f, (bool suc) =>
+                Social.ReportProgress(GPGSIds.achievement_score_500, 100.0f, (bool suc) =>
                 {
 
                 });

@@ -71,6 +71,7 @@ public class GameScene : MonoBehaviour
     void Awake()
     {
         TMonoSingleton<GameManager>.Create();
+        TMonoSingleton<OptionManager>.Create();
 
         m_gameLayer = GameObject.Find("GameLayer");
         // The pause button callback is registered with priority 100, above the jump button's 50
@@ -230,7 +231,7 @@ public class GameScene : MonoBehaviour
     {
         if (leaderBoard == null)
         {
-            leaderBoard = new PlayGamesLeaderboard("LEADERBOARD_ID_PLACEHOLDER");
+            leaderBoard = new PlayGamesLeaderboard(GPGSIds.leaderboard_best_score);
         }
 
         LoadRank();

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The back button closes the application instead of just closing the shop.
-/// </summary>
 public class ShopUI : MonoBehaviour
 {
     // Use this for initialization
@@ -14,6 +11,6 @@ public class ShopUI : MonoBehaviour
 
     public void OnButtonCloseClicked(GameObject go)
     {
-        Application.Quit();
+        GameManager.Instance.m_scene.OnShopClosed();
     }
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// A pickup that a wall can drop.
+/// </summary>
+public interface IGameItem
+{
+}

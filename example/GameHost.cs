@@ -54,7 +54,7 @@ public class GameHost
                 Console.Write(Show());
                 break;
             default:
-                GameObject target = words.Length > 1 ? find(words[1]) : null;
+                GameObject target = words.Length > 1 ? Find(words[1]) : null;
                 if (target != null)
                 {
                     act(words, target);
@@ -82,7 +82,7 @@ public class GameHost
                 list.isOpen = false;
                 break;
             case "trigger":
-                GameObject other = find(words[2]);
+                GameObject other = Find(words[2]);
                 if (other != null)
                 {
                     EngineHost.Send(target, "OnTriggerEnter2D", other.GetComponent<Collider2D>());
@@ -136,8 +136,8 @@ public class GameHost
         return text.ToString();
     }
 
-    // Of several active objects of that name, the one nearest the ninja's height.
-    private GameObject find(string name)
+    /// <summary>Of several active objects of that name, the one nearest the ninja's height; null when there is none.</summary>
+    public GameObject Find(string name)
     {
         float ninjaY = GameObject.Find("Ninja").transform.position.y;
         GameObject found = null;

@@ -70,7 +70,7 @@ public class JobTests : GameTest
         for (; floors < 40 && (choco == 0 || Ninja.FollowerCount == 0); ++floors)
         {
             Climb(1);
-            GameObject item = nearestItem();
+            GameObject item = Host.Find("Item");
             if (item != null && taken.Add(item))
             {
                 Play("trigger Item Ninja");
@@ -389,19 +389,5 @@ public class JobTests : GameTest
             top = Math.Max(top, wall.transform.position.y);
         }
         return top;
-    }
-
-    // The item the host's `trigger Item Ninja` reaches: the one nearest the ninja's height.
-    private static GameObject nearestItem()
-    {
-        GameObject nearest = null;
-        foreach (Transform candidate in Object.FindObjectsOfType<Transform>())
-        {
-            if (candidate.name == "Item" && (nearest == null || Math.Abs(candidate.position.y - Ninja.transform.position.y) < Math.Abs(nearest.transform.position.y - Ninja.transform.position.y)))
-            {
-                nearest = candidate.gameObject;
-            }
-        }
-        return nearest;
     }
 }

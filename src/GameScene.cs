@@ -225,7 +225,7 @@ public class GameScene : MonoBehaviour
             });
         }
     }
-    PlayGamesLeaderboard leaderBoard;
+    PlayGamesLeaderboard leaderBoard = new PlayGamesLeaderboard(GPGSIds.leaderboard_best_score);
     // Use this for initialization
     void Start()
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Xml.Linq;
@@ -36,7 +37,10 @@ public class PList : Dictionary<string, object>
         XmlReaderSettings settings = new XmlReaderSettings();
         settings.ProhibitDtd = false;
         settings.XmlResolver = null;
-        Load(XmlReader.Create(file, settings));
+        using (XmlReader reader = XmlReader.Create(file, settings))
+        {
+            Load(reader);
+        }
     }
 
     public void Load(XDocument doc)
@@ -95,9 +99,8 @@ public class PList : Dictionary<string, object>
             case "real":
                 if (val.Value == null || val.Value == string.Empty)
                     return 0.0f;
-                // float.Parse follows the current culture, so the decimal separator it accepts
-                // depends on the device.
-                return float.Parse(val.Value);
+                // A real is always written with a point, whatever the device's culture.
+                return float.Parse(val.Value, CultureInfo.InvariantCulture);
             case "true":
                 return true;
             case "false":

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -189,6 +190,10 @@ public class JobTests : GameTest
     [Fact]
     public void BackKeyClosesTheTopLayerThenOffersExit()
     {
+        // A back-press callback that registers another one leaves the back key working.
+        int presses = 0;
+        VoidCallback counter = delegate { ++presses; };
+        TMonoSingleton<SystemManager>.Instance.SetOnBackPressCallback(delegate { TMonoSingleton<SystemManager>.Instance.SetOnBackPressCallback(counter); });
         Play("click GameScene OnBtnShopNinja", "click GameScene OnClickBtOption");
         string screen = Play("key escape", "frames 15");
         Assert.False(IsOpen(screen, "UIShopNinja"));
@@ -200,6 +205,7 @@ public class JobTests : GameTest
 
         screen = Play("key escape", "frames 15");
         Assert.True(IsOpen(screen, "PopUpExit"));
+        Assert.Equal(3, presses);
         Assert.Equal(0f, Time.timeScale);
         screen = Play("click GameScene ClosePopUpExit");
         Assert.False(IsOpen(screen, "PopUpExit"));
@@ -365,7 +371,11 @@ public class JobTests : GameTest
     public void PListLoadsEveryValueTypeFromAFileAReaderAndADocument()
     {
         string file = Path.Combine(AppContext.BaseDirectory, "Data", "sample.plist");
+        // On a device whose culture writes a comma for the decimal point, a real still loads.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         PList[] lists = { new PList(file), new PList(XmlReader.Create(file)), new PList(XDocument.Load(file)) };
+        CultureInfo.CurrentCulture = culture;
         foreach (PList list in lists)
         {
             Assert.Equal("ninja", list["name"]);

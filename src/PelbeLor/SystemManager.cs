@@ -34,7 +34,7 @@ namespace PelbeLor
 			if (null != m_onApplicationPauseCallback)
 			{
 				// Callbacks run in the order they were registered.
-				foreach (VoidCallback callback in m_onApplicationPauseCallback)
+				foreach (VoidCallback callback in m_onApplicationPauseCallback.ToArray ())
 				{
 					callback ();
 				}
@@ -53,7 +53,7 @@ namespace PelbeLor
 				{
 					if (null != m_onBackPressCallback)
 					{
-						foreach (VoidCallback callback in m_onBackPressCallback)
+						foreach (VoidCallback callback in m_onBackPressCallback.ToArray ())
 						{
 							callback ();
 						}
@@ -72,7 +72,7 @@ namespace PelbeLor
 
 			if (null != m_onUpdatePauseCallback)
 			{
-				foreach (VoidCallback callback in m_onUpdatePauseCallback)
+				foreach (VoidCallback callback in m_onUpdatePauseCallback.ToArray ())
 				{
 					callback ();
 				}
@@ -85,7 +85,7 @@ namespace PelbeLor
 
 			if (null != m_onUpdateResumeCallback)
 			{
-				foreach (VoidCallback callback in m_onUpdateResumeCallback)
+				foreach (VoidCallback callback in m_onUpdateResumeCallback.ToArray ())
 				{
 					callback ();
 				}

@@ -69,7 +69,7 @@ namespace PelbeLor
 				// z is set to 0 so every object gets the touch on the same plane.
 				pos.z = 0;
 
-				foreach(var touchObject in m_touchObjectList)
+				foreach(var touchObject in m_touchObjectList.ToArray ())
 				{
 					// Objects are visited from highest priority down; a handled touch ends the
 					// walk only for a forced object.

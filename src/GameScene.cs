@@ -229,11 +229,6 @@ public class GameScene : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if (leaderBoard == null)
-        {
-            leaderBoard = new PlayGamesLeaderboard(GPGSIds.leaderboard_best_score);
-        }
-
         LoadRank();
 
         GiftTimeLabel = GameObject.Find("BtGiftBox").transform.Find("LabelTime").GetComponent<UILabel>();

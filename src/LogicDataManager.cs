@@ -1,5 +1,3 @@
-using MessageType = System.Enum;
-
 using PelbeLor.Library.Unity;
 
 public class LogicDataManager : TMonoSingleton<LogicDataManager>

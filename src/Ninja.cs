@@ -466,7 +466,7 @@ public class Ninja : MonoBehaviour
     public void AddFollower()
     {
         // Line is set before the new follower is added, so the first follower gets Line 1.
-        FollowerNinja follower = (Instantiate(Follower, this.transform.position, this.transform.rotation) as GameObject).GetComponent<FollowerNinja>();
+        FollowerNinja follower = Instantiate(Follower, this.transform.position, this.transform.rotation).GetComponent<FollowerNinja>();
         follower.Line = m_followers.Count + 1;
 
         List<int> list = new List<int>();
@@ -484,7 +484,7 @@ public class Ninja : MonoBehaviour
         // ninjas are owned.
         follower.NinjaId = list[UnityEngine.Random.Range(0, list.Count)];
 
-        GameObject explosion = Instantiate(m_explosion) as GameObject;
+        GameObject explosion = Instantiate(m_explosion);
         explosion.transform.parent = follower.transform;
         explosion.transform.localPosition = new Vector3();
 

@@ -19,11 +19,11 @@ public class TouchUtility
 		ITouchable touchObject = null;
 		if (null != goWorld.GetComponent<TouchColliderObject>())
 		{
-			touchObject = goWorld.GetComponent<TouchColliderObject>() as ITouchable;
+			touchObject = goWorld.GetComponent<TouchColliderObject>();
 		}
 		else if (null != goWorld.GetComponent<TouchAllObject>())
 		{
-			touchObject = goWorld.GetComponent<TouchAllObject>() as ITouchable;
+			touchObject = goWorld.GetComponent<TouchAllObject>();
 		}
 
 		if(touchObject == null)

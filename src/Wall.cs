@@ -190,7 +190,7 @@ public class Wall : MonoBehaviour
             return;
         }
 
-        GameObject item = Instantiate(gameItem) as GameObject;
+        GameObject item = Instantiate(gameItem);
         item.transform.parent = transform;
         item.transform.localPosition = Vector3.zero;
         // Named "Item" so Update can find and remove it before the next respawn.

@@ -42,7 +42,7 @@ public class Walls : MonoBehaviour
         {
             if (m_updateTime >= m_kWallDelayTime)
             {
-                GameObject wall = Instantiate(Wall) as GameObject;
+                GameObject wall = Instantiate(Wall);
 
                 Vector3 pos = wall.transform.position;
                 pos.y = -2 + (2 * m_wallNum);

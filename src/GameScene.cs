@@ -963,7 +963,7 @@ public class GameScene : MonoBehaviour
 
     }
 
-    void adc()
+    void ApplyRewardVideoCoin()
     {
         // The reward is held back while the gift screen is open; clearing the flag makes sure each
         // reward video pays out only once.

@@ -162,7 +162,7 @@ public class Ninja : MonoBehaviour
     }
 
 
-    private bool isDeadLineCollison = false;
+    private bool isDeadLineCollision = false;
 
     void FixedUpdate()
     {
@@ -176,18 +176,18 @@ public class Ninja : MonoBehaviour
         // appearing.
         if (m_state != State.kDying && m_state != State.kAppear)
         {
-            Vector3 transform = this.transform.position;
-            if (transform.x >= m_worldBoundPos.x)
+            Vector3 position = this.transform.position;
+            if (position.x >= m_worldBoundPos.x)
             {
-                transform.x = -m_worldBoundPos.x;
+                position.x = -m_worldBoundPos.x;
             }
             else
             {
-                transform.x += 0.09f;
+                position.x += 0.09f;
 
             }
 
-            this.transform.position = transform;
+            this.transform.position = position;
         }
 
         FixedUpdateState();
@@ -238,12 +238,12 @@ public class Ninja : MonoBehaviour
                 ChangeState(State.kDying);
             }
             // Set so that score zones crossed after hitting the deadline add no floors.
-            isDeadLineCollison = true;
+            isDeadLineCollision = true;
 
         }
         else if ("ScoreZone" == col.gameObject.tag)
         {
-            if (isDeadLineCollison)
+            if (isDeadLineCollision)
             {
                 return;
             }
@@ -497,7 +497,7 @@ public class Ninja : MonoBehaviour
     public void InitContinue()
     {
         isContinue = true;
-        isDeadLineCollison = false;
+        isDeadLineCollision = false;
     }
 
     public void Continue()
@@ -505,7 +505,7 @@ public class Ninja : MonoBehaviour
         isContinue = false;
         isPause= false;
         rigidbody2D.gravityScale = 3;
-        isDeadLineCollison = false;
+        isDeadLineCollision = false;
         ChangeState(State.kIdle);
     }
 }

@@ -230,7 +230,7 @@ namespace PelbeLor
 
 		}		
 
-		public bool RewardVRideoLoaded()
+		public bool RewardVideoLoaded()
 		{
 			return isRewardVideoLoaded;
 		}

@@ -11,11 +11,11 @@ namespace PelbeLor
 			bool isTouched = false;
 
 			RaycastHit hit;
-			BoxCollider collidre = GetComponent<BoxCollider> ();
+			BoxCollider collider = GetComponent<BoxCollider> ();
 
 			// Needs a BoxCollider and m_camera set; a hit counts only within 100 units along the
 			// camera ray.
-			if (collidre.Raycast (m_camera.ScreenPointToRay (Input.mousePosition), out hit, 100f))
+			if (collider.Raycast (m_camera.ScreenPointToRay (Input.mousePosition), out hit, 100f))
 			{
 				isTouched = true;
 				touch (phase, pos);
